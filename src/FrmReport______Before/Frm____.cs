@@ -267,7 +267,7 @@ namespace Frm集計明細
 						break;
 					case 35 : 
 						//SS日付 
-						mstrSQL_Head = mstrSQL_Head + " NVL(D.SSADATE,  0 ) AS " + mstr基本[intKOMK]; 
+						mstrSQL_Head = mstrSQL_Head + " NVL(D.SSDATE,  0 ) AS " + mstr基本[intKOMK]; 
 						mstrSQL_Group = mstrSQL_Group + " NVL(D.SSDATE,0) "; 
 						if (!blnTable[3])
 						{

@@ -2,7 +2,6 @@ namespace Frm集計明細;
 
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using Microsoft.VisualBasic.Devices;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -426,7 +425,7 @@ public partial class mFrm集計明細 : Form
                 }
                 break;
             case 35:
-                this.mstrSQL_Item = this.mstrSQL_Item + " ,NVL(D.SSADATE,  0 ) AS " + Strings.Replace(this.mstr基本[35], "G", "T", 1, -1, CompareMethod.Binary);
+                this.mstrSQL_Item = this.mstrSQL_Item + " ,NVL(D.SSDATE,  0 ) AS " + Strings.Replace(this.mstr基本[35], "G", "T", 1, -1, CompareMethod.Binary);
                 if (!this.blnTable[3])
                 {
                     this.subSYOHN_Add();

@@ -1,4 +1,3 @@
-using Frm集計明細.My;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;

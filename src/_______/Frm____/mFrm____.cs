@@ -411,7 +411,7 @@ namespace Frm集計明細
                         }
                         break;
                     case 35: //催し
-                        mstrSQL_Head += " NVL(D.SSADATE,  0 ) AS " + mstr基本[intSQLNo];
+                        mstrSQL_Head += " NVL(D.SSDATE,  0 ) AS " + mstr基本[intSQLNo];
                         mstrSQL_Group += " NVL(D.SSDATE,0) ";
                         if (blnTable[3] == false)
                         {
