@@ -507,22 +507,7 @@ namespace Frm集計明細
                 }
                 while (num <= C_基本);
             }
-            if (gblnBumonZkubnNot2)
-            {
-                if (!blnTable[1])
-                {
-                    subBUMON_Add();
-                }
-                mstrSQL_Where += "  AND  NVL(B.ZKUBN , 0 ) !=  2 ";
-            }
-            if (gintBumonBkubn1 == 1)
-            {
-                if (!blnTable[1])
-                {
-                    subBUMON_Add();
-                }
-                mstrSQL_Where += "  AND  NVL(B.BKUBN1 , 0 ) =  0 ";
-            }
+            subWhere_部門区分();
         }
 
         private static string EscapeSqlLiteral(string value)
