@@ -37,7 +37,7 @@ namespace FrmSyukeiMeisai.Tests
         {
             SeedEigyo();
             var form = Dialog.Form(56, 70);
-            form.Group(3, 10);
+            form.Group(3);
             form.Measures(1);
             var button = (System.Windows.Forms.Button)form.Controls["btnCancel"];
             button.TextChanged += (sender, e) =>
@@ -60,7 +60,7 @@ namespace FrmSyukeiMeisai.Tests
         {
             SeedEigyo();
             File.Delete(clsCommDB.mclsCommDB.LogFile);
-            var form = Dialog.Form(70, 56);
+            var form = Dialog.Form(70);
             form.Measures(1);
             form.gParaヒント[0].strHinto = " NO_SUCH_COLUMN , ";
 
