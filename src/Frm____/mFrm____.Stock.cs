@@ -45,8 +45,12 @@ namespace Frm集計明細
                         mstrSQL_Where += fncWhere_Range("A.HTNO", intNo, 9999L);
                         break;
                     case 30 when !blnTNATZ:
-                        mstrSQL_Where += fncWhere_Syohn("NVL(D.HINKUBN2 , 0 )", intNo, 9999L);
-                        break;
+                        {
+                            // fncWhere_Syohn が D の結合条件を mstrSQL_Where に足した後で足す
+                            string strWhere = fncWhere_Syohn("NVL(D.HINKUBN2 , 0 )", intNo, 9999L);
+                            mstrSQL_Where += strWhere;
+                            break;
+                        }
                     case 31 when !blnTNATZ:
                         mstrSQL_Where += fncWhere_Range("A.CYOUAI", intNo, 9999L);
                         break;

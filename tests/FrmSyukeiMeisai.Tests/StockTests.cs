@@ -63,9 +63,29 @@ namespace FrmSyukeiMeisai.Tests
             Assert.Equal(30m, table.Value("D01M03", "GTENPO", 2, "GBUNRI", 50));
         }
 
+        // The stock rows' own keys: 30 on the product master (D.HINKUBN2 of JAN 11 in store 1), 31 on A.CYOUAI (JAN 12).
+        [Theory]
+        [InlineData(30, 3, 10)]
+        [InlineData(31, 4, 20)]
+        public void Stock_FiltersOnItsOwnKeys(int key, int value, int store1)
+        {
+            SeedStock();
+            Dialog.Seed(new[] { "SYOHN" }, "INSERT INTO SYOHN (KAISYA, TENPO, CD, DELDATE, HINKUBN2) VALUES (1, 1, 11, 0, 3)", "UPDATE ZAITZ SET CYOUAI = 4 WHERE JAN = 12");
+            var form = Dialog.Form(1);
+            form.Group(3);
+            form.Where(1, 20260201, 20260215);
+            form.Where(key, value, value);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.Equal(1, form.gintRowCo);
+            Assert.Equal(store1, table.Value("D01M01", "GTENPO", 1));
+        }
+
         private const string Tnatz = "INSERT INTO TNATZ (KAISYA, TENPO, TANA, JAN, BUMON, SDATE, STIME, KUBN, TNAERR, MKUBN, DELDATE, KOSU) VALUES ";
 
-        // Shelf 1 of store 1 counted twice (5, then 7), shelf 2 once; a count in error; store 2 counted in and after the period, and a KUBN 2 row.
+        // Shelf 1 of store 1 counted twice (5, then 7), shelf 2 once (3); a count in error; store 2 counted in and after the period, and a KUBN 2 row.
         private static void SeedCounts()
         {
             Dialog.Seed(new[] { "TNATZ" },
@@ -81,12 +101,13 @@ namespace FrmSyukeiMeisai.Tests
             var form = Dialog.Form(31, 63);
             form.Group(3);
             form.Where(1, 20260101, 20260131);
+            form.Where(16, 1, 1);
             form.Measures(1);
 
             var table = form.Run();
 
             Assert.Equal(4, form.gintRowCo);
-            Assert.Equal(15m, table.Value("D31M01", "GTENPO", 1));
+            Assert.Equal(12m, table.Value("D31M01", "GTENPO", 1));
             Assert.Equal(4m, table.Value("D31M01", "GTENPO", 2));
             Assert.Equal(99m, table.Value("D63M01", "GTENPO", 1));
             Assert.Equal(8m, table.Value("D63M01", "GTENPO", 2));
