@@ -25,7 +25,14 @@ namespace Frm集計明細
         {
             mstrSQL_From5 += "  ,( SELECT NVL(S.TTENPO,0) AS TKTENPO , NVL(S.TBUMON,0) AS TKBUMON ";
             mstrSQL_From5 += fncTANAKAN_From(2) + " ) R ";
-            mstrSQL_Where5 += "  AND  A.TENPO = R.TKTENPO AND " + strBUMON + " = R.TKBUMON ";
+            if (!gblnAllTenpoOnly)
+            {
+                mstrSQL_Where5 += "  AND  A.TENPO = R.TKTENPO AND " + strBUMON + " = R.TKBUMON ";
+            }
+            else
+            {
+                mstrSQL_Where5 += "  AND  " + strBUMON + " = R.TKBUMON ";
+            }
         }
 
         private string fncTANAKAN_From(int intTYOU)
