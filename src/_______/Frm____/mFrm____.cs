@@ -60,6 +60,7 @@ namespace Frm集計明細
             mstrSQL_Head = " SELECT ";
             mstrSQL_Head += gParaヒント[4].strHinto;
 
+            mstrSQL_Item = "";
             mstrSQL_From = " FROM  URTZM A ";
 
             mstrSQL_Where = " WHERE  A.KAISYA = " + Conversions.ToString(gintIni会社) + " AND A.DELDATE = 0 ";
