@@ -115,11 +115,12 @@ namespace FrmSyukeiMeisai.Tests
 
         // The last valid count of each shelf and JAN within the period wins; store 2's count after the period does not hide the one in it.
         [Fact]
+        // Grouped by store group (36) too, whose TENPO join must land in the outer query.
         public void LastInventoryCount_ByStoreAndShelf_TheLastCountWins()
         {
             SeedCounts();
             var form = Dialog.Form(32);
-            form.Group(3, 16);
+            form.Group(3, 16, 36);
             form.Where(1, 20260101, 20260131);
             form.Measures(1);
 

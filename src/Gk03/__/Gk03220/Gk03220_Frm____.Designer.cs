@@ -238,7 +238,7 @@ namespace Frm集計明細
 								mstrSQL_Group = mstrSQL_Group + " NVL(D.TANTO , 0)";
 								if (blnTable[3] == false)
 								{
-									subSYOHN_Add();
+									subTanaSYOHN_Add();
 								}
 							}
 							else
@@ -247,7 +247,7 @@ namespace Frm集計明細
 								mstrSQL_Group = mstrSQL_Group + " NVL(K.TANTO , 0)";
 								if (blnTable[9] == false)
 								{
-									subSYOHN_Add_Buyer();
+									subTana_Where1(subSYOHN_Add_Buyer);
 								}
 							}
 							break;
@@ -256,7 +256,7 @@ namespace Frm集計明細
 							mstrSQL_Group = mstrSQL_Group + " NVL(D.SSDATE,0) ";
 							if (blnTable[3] == false)
 							{
-								subSYOHN_Add();
+								subTanaSYOHN_Add();
 							}
 							break;
 						case 36:
@@ -264,7 +264,7 @@ namespace Frm集計明細
 							mstrSQL_Group = mstrSQL_Group + " NVL(I.GRUP,0) ";
 							if (blnTable[7] == false)
 							{
-								subTENPO_ADD();
+								subTana_Where1(subTENPO_ADD);
 							}
 							break;
 						case 37:
@@ -272,7 +272,7 @@ namespace Frm集計明細
 							mstrSQL_Group = mstrSQL_Group + " NVL(I.GYOUTAICD,0) ";
 							if (blnTable[7] == false)
 							{
-								subTENPO_ADD();
+								subTana_Where1(subTENPO_ADD);
 							}
 							break;
 					}
