@@ -264,7 +264,7 @@ namespace Frm集計明細 {
             mstrSQL_Item = mstrSQL_Item + " ,SUM(NVL(A.UKEI   ,0 )) AS " + strName;
             break;
           case 14:
-            mstrSQL_Item = mstrSQL_Item + " ,SUM(NVL(A.UKEIS   ,0 )) AS " + strName;
+            mstrSQL_Item = mstrSQL_Item + " ,SUM(NVL(A.DKEIS   ,0 )) AS " + strName;
             break;
           case 15:
             mstrSQL_Item = mstrSQL_Item + " ,SUM(NVL(A.UKEIS   ,0 )) AS " + strName;

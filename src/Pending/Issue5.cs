@@ -1,7 +1,0 @@
-// TEMPORARY: placeholders so the build compiles while this issue is written; delete this file when done.
-namespace Frm集計明細 { public partial class mFrm集計明細 {
-  private void subSIIRE_Where() { throw new System.NotImplementedException(); }
-  private void subSSIIRE_Where() { throw new System.NotImplementedException(); }
-  private void subMake_SQL_IDO(int int取得) { throw new System.NotImplementedException(); }
-  private void subMake_SQL_AllSIIRE(int int取得) { throw new System.NotImplementedException(); }
-} }
