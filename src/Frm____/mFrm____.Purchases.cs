@@ -136,6 +136,7 @@ namespace Frm集計明細
         /// </summary>
         private void subSSIIRE_Where()
         {
+            string strFrom = mstrSQL_From;
             if (!gblnTanaJanFlag)
             {
                 if (gPara基本[1].blnWhereFlag)
@@ -148,6 +149,11 @@ namespace Frm集計明細
                 }
             }
             subSIIRE_Where(blnPeriod: false);
+            if (gblnTanaJanFlag && mstrSQL_From != strFrom)
+            {
+                // _TJ 形式は FROM を内側の問合せ (FROM SITZM/IDOTZ A の後) に写し済み: 条件で結合したマスターをそこへ足す
+                mstrSQL_Item = mstrSQL_Item.Replace(" A " + strFrom + "\r\n", " A " + mstrSQL_From + "\r\n");
+            }
         }
     }
 }

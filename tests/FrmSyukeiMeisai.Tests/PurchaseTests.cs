@@ -174,11 +174,12 @@ namespace FrmSyukeiMeisai.Tests
                           "(1, 0, 1, 20260105, 4, 0, 222, 5, 4, 0, 0, 0), (1, 0, 1, 20260105, 4, 0, 111, 9, 8, 0, 0, 0)";
             Dialog.Seed(Tables, Tenpo,
                 "INSERT INTO TANAKAN (KAISYA, TENPO, TNMTNO, TYOU, TTENPO, TJAN) VALUES (1, 1, 1, 1, 1, 111), (1, 1, 1, 1, 2, 222)",
+                "INSERT INTO BUMON (KAISYA, CD, GRUP) VALUES (1, 5, 1), (1, 9, 2)",
                 Siire + rows, Ido + rows);
             var form = Dialog.Form(kind);
             form.Group(3);
             form.Where(1, 20260110, 20260131);
-            form.Where(6, 5, 5);
+            form.Where(5, 1, 1);
             form.gblnTanaJanFlag = true;
             form.gblnAllTenpoOnly = allTenpoOnly;
             form.Measures(1);
