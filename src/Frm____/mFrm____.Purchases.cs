@@ -93,7 +93,7 @@ namespace Frm集計明細
                         strWhere = blnPeriod ? fncWhere_Range("A.S_DATE", intNo, 99999999L) : "";
                         break;
                     case 30:
-                        strWhere = fncWhere_Syohn("NVL(D.HINKUBN2 , 0 )", intNo, 9999L);
+                        strWhere = fncWhere_Syohn("NVL(D.HINKUBN2 , 0 )", intNo, 9L);
                         break;
                     case 31:
                         strWhere = fncWhere_Range("A.CYOUAI", intNo, 9999L);
@@ -105,10 +105,10 @@ namespace Frm集計明細
                         strWhere = fncWhere_Range("A.ATEN", intNo, 99999L);
                         break;
                     case 42:
-                        strWhere = fncWhere_Aten("NVL(J.GRUP, 0 )", intNo, 999L);
+                        strWhere = fncWhere_Join("NVL(J.GRUP, 0 )", intNo, 999L, 8, subATEN_ADD);
                         break;
                     case 43:
-                        strWhere = fncWhere_Aten("NVL(J.GYOUTAICD, 0 )", intNo, 999L);
+                        strWhere = fncWhere_Join("NVL(J.GYOUTAICD, 0 )", intNo, 999L, 8, subATEN_ADD);
                         break;
                     default:
                         subWhere_共通(intNo);
@@ -117,17 +117,6 @@ namespace Frm集計明細
                 mstrSQL_Where += strWhere;
             }
             subWhere_部門区分();
-        }
-
-        /// <summary>相手店舗マスター(J)の列の範囲条件。条件があれば J を結合する</summary>
-        private string fncWhere_Aten(string strColumn, int intNo, long lngMax)
-        {
-            string strWhere = fncWhere_Range(strColumn, intNo, lngMax);
-            if (strWhere != "" && !blnTable[8])
-            {
-                subATEN_ADD();
-            }
-            return strWhere;
         }
 
         /// <summary>
