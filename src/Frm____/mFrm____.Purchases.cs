@@ -128,14 +128,7 @@ namespace Frm集計明細
             string strFrom = mstrSQL_From;
             if (!gblnTanaJanFlag)
             {
-                if (gPara基本[1].blnWhereFlag)
-                {
-                    mstrSQL_Where += "  AND  A.S_DATE < " + Conversions.ToString(gPara基本[1].lngFrom);
-                }
-                else
-                {
-                    mstrSQL_Where += "  AND  A.S_DATE <= " + Conversions.ToString(gPara基本[1].lngFrom);
-                }
+                subWhere_期間前();
             }
             subSIIRE_Where(blnPeriod: false);
             if (gblnTanaJanFlag && mstrSQL_From != strFrom)

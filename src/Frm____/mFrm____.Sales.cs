@@ -119,15 +119,14 @@ namespace Frm集計明細
         /// <summary>直前売上のWHERE文: 前回棚卸(Z.STDATE)の後、期間の初日の前まで。他のキーは売上と同じ</summary>
         private void subSURIAGE_Where()
         {
-            if (gPara基本[1].blnWhereFlag)
-            {
-                mstrSQL_Where += "  AND  A.S_DATE < " + Conversions.ToString(gPara基本[1].lngFrom);
-            }
-            else
-            {
-                mstrSQL_Where += "  AND  A.S_DATE <= " + Conversions.ToString(gPara基本[1].lngFrom);
-            }
+            subWhere_期間前();
             subURIAGE_Where(2);
+        }
+
+        /// <summary>期間の始めまで: 日付(1)の指定があれば初日の前、なければ初日まで (subMake_SQL_SSIIRE_TJ と同じ)</summary>
+        private void subWhere_期間前()
+        {
+            mstrSQL_Where += "  AND  A.S_DATE " + (gPara基本[1].blnWhereFlag ? "< " : "<= ") + Conversions.ToString(gPara基本[1].lngFrom);
         }
 
         /// <summary>直前売上(11, 12)を棚卸管理の商品(TANAKAN)に限って: 明細を T に選び、外で集計する</summary>
