@@ -38,26 +38,7 @@ namespace Frm集計明細
                     break;
             }
 
-            if (gintBaraType == 0)
-            {
-                mstrSQL_Where += " AND A.MKUBN IN ( 0 , 1 ) ";
-            }
-            else
-            {
-                mstrSQL_Where += " AND A.MKUBN IN ( 0 , 2 ) ";
-            }
-
-            mstrSQL_From5 = "";
-            mstrSQL_Where5 = "";
-            if (gblnTanaFlag)
-            {
-                Sub部門条件追加();
-            }
-            else if (gblnTanaJanFlag)
-            {
-                Sub商品条件追加();
-            }
-
+            subMKUBN_棚卸管理();
             subIDO_基本();
             subItemI_通常(int取得);
             subSIIRE_Where(blnIDO: true);
