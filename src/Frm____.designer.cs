@@ -524,6 +524,12 @@ namespace Frm集計明細
 						
 						mstrSQL_Head = mstrSQL_Head + " NVL(H.CYOUAI, 0 )  " + mstr基本[intR];
 						mstrSQL_Group = mstrSQL_Group + " H.CYOUAI ";
+						
+						if (!blnTable[6])
+						{
+							subSIIRE_ADD_YOSAN();
+						}
+						
 						break;
 				}
 			}
