@@ -1,8 +1,4 @@
 // TEMPORARY: placeholders so the build compiles while this issue is written; delete this file when done.
 namespace Frm集計明細 { public partial class mFrm集計明細 {
-  private void subHACYU_Where() { throw new System.NotImplementedException(); }
-  private void subMake_SQL_HACYU_S(int int取得) { throw new System.NotImplementedException(); }
-  private void subMake_SQL_HSIIRE(int int取得) { throw new System.NotImplementedException(); }
   private void subMake_SQL_HIDO(int int取得) { throw new System.NotImplementedException(); }
-  private void subMake_SQL_HURIAGE(int int取得) { throw new System.NotImplementedException(); }
 } }
