@@ -40,7 +40,7 @@ namespace Frm集計明細
                         mstrSQL_Where += fncWhere_Range(gintH_Type == 0 ? "A.NDATE" : "A.NDATE1", intNo, 99999999L);
                         break;
                     case 30:
-                        mstrSQL_Where += fncWhere_Range("A.HINKUBN2", intNo, 9999L);
+                        mstrSQL_Where += fncWhere_Range("A.HINKUBN2", intNo, 9L);
                         break;
                     default:
                         subWhere_共通(intNo);
@@ -63,13 +63,13 @@ namespace Frm集計明細
         }
 
         /// <summary>
-        /// 発注売上(36, 37): 売上(23-25)と同じ URTZM・期間・キー・WHERE で、KUBN は直前売上の 11, 12 (= 23, 24) と同じ。
+        /// 発注売上(36, 37): 売上(23-25)と同じ URTZM・期間・キー・WHERE で、KUBN は直前売上の 11, 12 と同じ。
         /// subURIAGE_Item は 36, 37 に何も付けないので、ここで区分と明細を足して組み直す
         /// </summary>
         private void subMake_SQL_HURIAGE(int int取得)
         {
             subMake_SQL_URIAGE(int取得);
-            mstrSQL_Where += int取得 == 36 ? "  AND A.KUBN  IN ( 1 , 11 ) " : "  AND A.KUBN  IN ( 2 , 12 ) ";
+            mstrSQL_Where += fncSURIAGE_KUBN(int取得 - 25);
             subItemU_通常(int取得);
             mstrSQL = mstrSQL_Head + mstrSQL_Item + mstrSQL_From + mstrSQL_From5 + mstrSQL_Where + mstrSQL_Where5 + mstrSQL_Group;
         }
