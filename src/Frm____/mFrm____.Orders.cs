@@ -63,6 +63,25 @@ namespace Frm集計明細
         }
 
         /// <summary>
+        /// 発注移動(35, 61, 62): 移動(17-22)と同じ IDOTZ・期間・キー・明細・WHERE で、KUBN は直前移動の 10, 59, 60 と同じ。
+        /// subMake_SQL_IDO は 17-22 にしか区分を付けないので、35 は全区分のまま、61, 62 はここで区分を足して組み直す
+        /// </summary>
+        private void subMake_SQL_HIDO(int int取得)
+        {
+            subMake_SQL_IDO(int取得);
+            switch (int取得)
+            {
+                case 61:
+                    mstrSQL_Where += " AND A.KUBN IN ( 1, 2, 3, 4 ) ";
+                    break;
+                case 62:
+                    mstrSQL_Where += " AND A.KUBN IN ( 11, 12, 51 ) ";
+                    break;
+            }
+            mstrSQL = mstrSQL_Head + mstrSQL_Item + mstrSQL_From + mstrSQL_From5 + mstrSQL_Where + mstrSQL_Where5 + mstrSQL_Group;
+        }
+
+        /// <summary>
         /// 発注売上(36, 37): 売上(23-25)と同じ URTZM・期間・キー・WHERE で、KUBN は直前売上の 11, 12 と同じ。
         /// subURIAGE_Item は 36, 37 に何も付けないので、ここで区分と明細を足して組み直す
         /// </summary>
