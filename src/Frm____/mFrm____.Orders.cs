@@ -8,20 +8,11 @@ namespace Frm集計明細
         /// <summary>発注(65): subMake_SQL_HACYU(66) と同じく HACYU から。入荷済みの発注(SIENDDATE > 0)</summary>
         private void subMake_SQL_HACYU_S(int int取得)
         {
-            mstrSQL = "";
-            mstrSQL_Head = " SELECT ";
-            mstrSQL_Head += gParaヒント[6].strHinto;
-            mstrSQL_Item = "";
-            mstrSQL_From = " FROM  HACYU A ";
-            mstrSQL_Where = " WHERE  A.KAISYA = " + Conversions.ToString(gintIni会社) + " AND A.DELDATE = 0 ";
+            bool blnSIEndDate = gblnSIEndDate;
+            gblnSIEndDate = false;
+            subMake_SQL_HACYU(int取得);
+            gblnSIEndDate = blnSIEndDate;
             mstrSQL_Where += "  AND  A.SIENDDATE > 0 ";
-            mstrSQL_Group = "";
-            mstrSQL_From5 = "";
-            mstrSQL_Where5 = "";
-            subTable_Chk_Clear();
-            subHACYU_基本();
-            subHACYU_Item(int取得);
-            subHACYU_Where();
             mstrSQL = mstrSQL_Head + mstrSQL_Item + mstrSQL_From + mstrSQL_From5 + mstrSQL_Where + mstrSQL_Where5 + mstrSQL_Group;
         }
 

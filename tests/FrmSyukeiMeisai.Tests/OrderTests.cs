@@ -38,6 +38,24 @@ namespace FrmSyukeiMeisai.Tests
             Assert.Equal((decimal?)store2, table.Value($"D{kind}M01", "GTENPO", 2));
         }
 
+        // The TANAKAN restriction an earlier kind (23) made must not carry over to the orders.
+        [Fact]
+        public void Orders_AfterARestrictedKind_KeepTheirRows()
+        {
+            SeedOrders();
+            Dialog.Seed(new[] { "URTZM", "TANAKAN" });
+            var form = Dialog.Form(23, 66);
+            form.gblnTanaFlag = true;
+            form.Group(3);
+            form.Where(1, 20260101, 20260131);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.False(form.gblnCancel);
+            Assert.Equal(5m, table.Value("D66M01", "GTENPO", 1));
+        }
+
         [Fact]
         public void OrderWhere_OwnKeyCommonKeyAndDepartmentFlags()
         {

@@ -409,6 +409,8 @@ namespace Frm集計明細 {
         mstrSQL_Where += "  AND  A.SIENDDATE = 0 ";
       }
       mstrSQL_Group = "";
+      mstrSQL_From5 = "";
+      mstrSQL_Where5 = "";
       subTable_Chk_Clear();
       subHACYU_基本();
       subHACYU_Item(int取得);
