@@ -71,17 +71,6 @@ namespace Frm集計明細
             subWhere_部門区分();
         }
 
-        /// <summary>範囲条件。条件があれば blnTable[intTable] の表を subAdd で結合する</summary>
-        private string fncWhere_Join(string strColumn, int intNo, long lngMax, int intTable, Action subAdd)
-        {
-            string strWhere = fncWhere_Range(strColumn, intNo, lngMax);
-            if (strWhere != "" && !blnTable[intTable])
-            {
-                subAdd();
-            }
-            return strWhere;
-        }
-
         /// <summary>売上全体(26, 51)の明細: 通常の売上の明細を全区分で</summary>
         private void subAllURIAGE_Item(int int取得)
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.CompilerServices;
 
@@ -59,11 +60,7 @@ namespace Frm集計明細
                     }
                     break;
                 case 5:
-                    strWhere = fncWhere_Range("NVL(B.GRUP , 0 )", intNo, 9999L);
-                    if (strWhere != "" && !blnTable[1])
-                    {
-                        subBUMON_Add();
-                    }
+                    strWhere = fncWhere_Join("NVL(B.GRUP , 0 )", intNo, 9999L, 1, subBUMON_Add);
                     break;
                 case 6:
                     strWhere = mblnBumonFree ? "  AND  A.BUMON " + mstrWhereInBumon : fncWhere_Range("A.BUMON", intNo, 9999L);
@@ -120,29 +117,17 @@ namespace Frm集計明細
                     }
                     else
                     {
-                        strWhere = fncWhere_Range("NVL(K.TANTO , 0 )", intNo, 9999999999999L);
-                        if (strWhere != "" && !blnTable[9])
-                        {
-                            subSYOHN_Add_Buyer();
-                        }
+                        strWhere = fncWhere_Join("NVL(K.TANTO , 0 )", intNo, 9999999999999L, 9, subSYOHN_Add_Buyer);
                     }
                     break;
                 case 35:
                     strWhere = fncWhere_Syohn("NVL(D.SSDATE , 0 )", intNo, 99999999L);
                     break;
                 case 36:
-                    strWhere = fncWhere_Range("NVL(I.GRUP, 0 )", intNo, 999L);
-                    if (strWhere != "" && !blnTable[7])
-                    {
-                        subTENPO_ADD();
-                    }
+                    strWhere = fncWhere_Join("NVL(I.GRUP, 0 )", intNo, 999L, 7, subTENPO_ADD);
                     break;
                 case 37:
-                    strWhere = fncWhere_Range("NVL(I.GYOUTAICD, 0 )", intNo, 999L);
-                    if (strWhere != "" && !blnTable[7])
-                    {
-                        subTENPO_ADD();
-                    }
+                    strWhere = fncWhere_Join("NVL(I.GYOUTAICD, 0 )", intNo, 999L, 7, subTENPO_ADD);
                     break;
             }
             mstrSQL_Where += strWhere;
@@ -151,10 +136,16 @@ namespace Frm集計明細
         /// <summary>商品マスター(D)の列の範囲条件。条件があれば D を結合する</summary>
         private string fncWhere_Syohn(string strColumn, int intNo, long lngMax)
         {
+            return fncWhere_Join(strColumn, intNo, lngMax, 3, subSYOHN_Add);
+        }
+
+        /// <summary>範囲条件。条件があれば blnTable[intTable] の表を subAdd で結合する</summary>
+        private string fncWhere_Join(string strColumn, int intNo, long lngMax, int intTable, Action subAdd)
+        {
             string strWhere = fncWhere_Range(strColumn, intNo, lngMax);
-            if (strWhere != "" && !blnTable[3])
+            if (strWhere != "" && !blnTable[intTable])
             {
-                subSYOHN_Add();
+                subAdd();
             }
             return strWhere;
         }
