@@ -36,6 +36,9 @@ namespace Frm集計明細
                     case 18:
                         strWhere = fncWhere_Join("NVL(F.ESUB , 0 )", intNo, 99L, 4, subTimeZone_Add);
                         break;
+                    case 19:
+                        strWhere = fncWhere_Range("A.ITAK", intNo, 9L);
+                        break;
                     case 20:
                         strWhere = fncWhere_Range("A.REGNO", intNo, 9999L);
                         break;

@@ -38,6 +38,9 @@ namespace Frm集計明細
                     case 1:
                         // 日付は各ビルダー (在庫は Z.STDATE、TANAAll は A、TANALast は Y)
                         break;
+                    case 2 when blnTNATZ:
+                        mstrSQL_Where += fncWhere_Range("A.STIME", intNo, 999999L);
+                        break;
                     case 16 when blnTNATZ:
                         mstrSQL_Where += fncWhere_Range("A.TANA", intNo, 99999999L);
                         break;

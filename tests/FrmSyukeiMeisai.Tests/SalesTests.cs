@@ -184,6 +184,25 @@ namespace FrmSyukeiMeisai.Tests
             Assert.Equal(total, (decimal)table.Compute("SUM(D23M01)", ""));
         }
 
+        // Key 19 filters the line's own ITAK (JAN 1001 ITAK 1, JAN 1002 ITAK 2), as its grouping does; no product master rows.
+        [Fact]
+        public void SalesWhere_ItakOnTheSaleLine()
+        {
+            Dialog.Seed(new[] { "URTZM", "SYOHN" }, Insert("URTZM",
+                Line(3, 20270105, 1, 1), Line(3, 20270106, 1, 2), Line(3, 20270107, 1, 4, jan: 1002),
+                Line(4, 20270105, 1, 8), Line(4, 20270106, 11, 32), Line(4, 20270107, 1, 16, jan: 1002)), "UPDATE URTZM SET ITAK = JAN - 1000");
+            var form = Dialog.Form(23);
+            form.Group(3);
+            form.Where(1, 20270101, 20270131);
+            form.Where(19, 1, 1);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.Equal(3m, table.Value("D23M01", "GTENPO", 3));
+            Assert.Equal(40m, table.Value("D23M01", "GTENPO", 4));
+        }
+
         [Fact]
         public void Campaign_OnlyItsCustomers_WithTheDepartmentRestriction()
         {

@@ -132,6 +132,26 @@ namespace FrmSyukeiMeisai.Tests
             Assert.Equal(4m, table.Value("D32M01", "GTENPO", 2, "GTANA", 1));
         }
 
+        // Key 2 filters A.STIME: store 1 shelf 1's count at 100000 and store 2 shelf 2's last count at 120000 are left out.
+        [Fact]
+        public void InventoryCounts_TimeFilter_OnTheCountsTime()
+        {
+            SeedCounts();
+            Dialog.Seed(new string[0], Tnatz + "(1, 2, 2, 11, 5, 20260110, 120000, 1, 0, 0, 0, 6)");
+            var form = Dialog.Form(31, 32);
+            form.Group(3, 16);
+            form.Where(1, 20260101, 20260131);
+            form.Where(2, 0, 99999);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.Equal(7m, table.Value("D31M01", "GTENPO", 1, "GTANA", 1));
+            Assert.Null(table.Value("D31M01", "GTENPO", 2, "GTANA", 2));
+            Assert.Equal(7m, table.Value("D32M01", "GTENPO", 1, "GTANA", 1));
+            Assert.Null(table.Value("D32M01", "GTENPO", 2, "GTANA", 2));
+        }
+
         // Grouping by large class and class code joins B, C, D to the outer A, the class filter on B goes there too,
         // and the TANAKAN department (store 1, department 5) or JAN (store 1, JAN 12) restriction keeps only A's matching rows.
         [Theory]
