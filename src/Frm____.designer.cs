@@ -147,7 +147,7 @@ namespace Frm集計明細
 				}
 			}
 			
-			mstrHAVING_Yosan = mstrHAVING_Yosan + " )";
+			mstrHAVING_Yosan = intCnt == 0 ? "" : mstrHAVING_Yosan + " )";
 		}
 		
 		private void subYOSAN_基本_27()
@@ -181,7 +181,7 @@ namespace Frm集計明細
 						case 6:
 						case 29:
 							
-							mstrSQL_Group = mstrSQL_Group + " , ";
+							mstrSQL_Group = mstrSQL_Group + (mstrSQL_Group.EndsWith("GROUP BY  ") ? "" : " , ");
 							break;
 					}
 					
@@ -377,7 +377,7 @@ namespace Frm集計明細
 						case 29:
 						case 31:
 							
-							mstrSQL_Group = mstrSQL_Group + " , ";
+							mstrSQL_Group = mstrSQL_Group + (mstrSQL_Group.EndsWith("GROUP BY  ") ? "" : " , ");
 							break;
 					}
 					
@@ -564,7 +564,7 @@ namespace Frm集計明細
 						case mFrm集計明細.C_担当:
 						case 29:
 							
-							mstrSQL_Group = mstrSQL_Group + " , ";
+							mstrSQL_Group = mstrSQL_Group + (mstrSQL_Group.EndsWith("GROUP BY  ") ? "" : " , ");
 							break;
 					}
 					
@@ -741,7 +741,7 @@ namespace Frm集計明細
 						case 36:
 						case 37:
 							
-							mstrSQL_Group = mstrSQL_Group + " , ";
+							mstrSQL_Group = mstrSQL_Group + (mstrSQL_Group.EndsWith("GROUP BY  ") ? "" : " , ");
 							break;
 					}
 					
@@ -969,7 +969,7 @@ namespace Frm集計明細
 						case 29:
 						case 34:
 							
-							mstrSQL_Group = mstrSQL_Group + " , ";
+							mstrSQL_Group = mstrSQL_Group + (mstrSQL_Group.EndsWith("GROUP BY  ") ? "" : " , ");
 							break;
 					}
 					

@@ -31,7 +31,7 @@ namespace Frm集計明細
 					mstrSQL_Head = mstrSQL_Head + " , ";
 					
 					//特別処理
-					if (intKOMK != 2 && intKOMK != C_顧客 && intKOMK != C_客層 && intKOMK != C_端末番号 && intKOMK != C_時間帯 && intKOMK != 20 && intKOMK != 21 && intKOMK != 22 && intKOMK != 23 && intKOMK != 24 && intKOMK != 25 && intKOMK <= 37)
+					if (intKOMK != 2 && intKOMK != C_顧客 && intKOMK != C_客層 && intKOMK != C_端末番号 && intKOMK != C_時間帯 && intKOMK != 20 && intKOMK != 21 && intKOMK != 22 && intKOMK != 23 && intKOMK != 24 && intKOMK != 25 && intKOMK <= 37 && !mstrSQL_Group.EndsWith("GROUP BY  "))
 					{
 						mstrSQL_Group = mstrSQL_Group + " , ";
 					}

@@ -98,7 +98,7 @@ public partial class mFrm集計明細 : Form
             else
             {
                 this.mstrSQL_Head += " ,";
-                if (intGroup != 2 && intGroup != C_顧客 && intGroup != C_客層 && intGroup != C_端末番号 && intGroup != C_時間帯 && intGroup != 20 && intGroup != 21 && intGroup != 22 && intGroup != 23 && intGroup != 24 && intGroup != 25 && intGroup <= 37)
+                if (intGroup != 2 && intGroup != C_顧客 && intGroup != C_客層 && intGroup != C_端末番号 && intGroup != C_時間帯 && intGroup != 20 && intGroup != 21 && intGroup != 22 && intGroup != 23 && intGroup != 24 && intGroup != 25 && intGroup <= 37 && !this.mstrSQL_Group.EndsWith("GROUP BY  "))
                 {
                     this.mstrSQL_Group += " ,";
                 }
@@ -224,6 +224,19 @@ public partial class mFrm集計明細 : Form
             case 37:
                 this.mstrSQL_Head = this.mstrSQL_Head + " NVL(T.TTENGYO,  0 ) AS " + this.mstr基本[37];
                 this.mstrSQL_Group += " NVL(T.TTENGYO,0) ";
+                break;
+            case 2:
+            case 12:
+            case 13:
+            case 17:
+            case 18:
+            case 20:
+            case 21:
+            case 22:
+            case 23:
+            case 24:
+            case 25:
+                this.mstrSQL_Head = this.mstrSQL_Head + " 0 AS " + this.mstr基本[intGroup];
                 break;
             }
         }

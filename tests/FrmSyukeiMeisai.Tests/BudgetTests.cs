@@ -157,5 +157,27 @@ namespace FrmSyukeiMeisai.Tests
             Assert.Equal(1004m, table.Value("D27M04", "GBUMON", 20));
             Assert.Equal(1032m, table.Value("D27M04", "GBUMON", 30));
         }
+
+        // No budget measure requested (quantity only) and a first key without a GROUP BY column: no empty HAVING, no bare comma.
+        [Theory]
+        [InlineData(27)]
+        [InlineData(28)]
+        [InlineData(29)]
+        [InlineData(30)]
+        [InlineData(38)]
+        public void Budget_WithoutBudgetMeasures_FirstKeyWithoutAColumn(int kind)
+        {
+            SeedEveryKind();
+            var form = Dialog.Form(kind);
+            form.Group(2, 3);
+            form.Where(1, 20260101, 20260131);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.False(form.gblnCancel);
+            Assert.Equal(2, form.gintRowCo);
+            Assert.Equal(0m, table.Value("GTIME", "GTENPO", 2));
+        }
     }
 }

@@ -73,5 +73,39 @@ namespace FrmSyukeiMeisai.Tests
             Assert.Contains(DateTime.Now.ToString("yyyy/MM/dd"), log);
             Assert.Contains("NO_SUCH_COLUMN , ", log);
         }
+
+        // A time range beside the date range: business days have no time, and the date range still holds.
+        [Fact]
+        public void BusinessDays_DateRangeHolds_WithATimeRange()
+        {
+            SeedEigyo();
+            var form = Dialog.Form(56);
+            form.Group(3);
+            form.Where(1, 20260101, 20260131);
+            form.Where(2, 0, 120000);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.Equal(30m, table.Value("D56M01", "GTENPO", 1));
+            Assert.Equal(30m, table.Value("D56M01", "GTENPO", 2));
+        }
+
+        // Department (6) first and the time zone (18) later: business days have neither, and neither breaks the statement.
+        [Fact]
+        public void BusinessDays_KeysWithoutAColumn_FirstAndLater()
+        {
+            SeedEigyo();
+            var form = Dialog.Form(56);
+            form.Group(6, 3, 18);
+            form.Where(1, 20260101, 20260131);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.False(form.gblnCancel);
+            Assert.Equal(30m, table.Value("D56M01", "GTENPO", 1, "GBUMON", 0, "GTIMEZONE", 0));
+            Assert.Equal(30m, table.Value("D56M01", "GTENPO", 2));
+        }
     }
 }

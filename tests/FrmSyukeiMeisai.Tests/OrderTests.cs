@@ -125,5 +125,22 @@ namespace FrmSyukeiMeisai.Tests
         {
             AssertByStore("URTZM", kind, store1, store2);
         }
+
+        // A key without a GROUP BY column first (17) and the time zone (18) later: neither leaves a bare comma.
+        [Fact]
+        public void Orders_KeysWithoutAColumn_FirstAndLater()
+        {
+            SeedOrders();
+            var form = Dialog.Form(66);
+            form.Group(17, 3, 18);
+            form.Where(1, 20260101, 20260131);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.False(form.gblnCancel);
+            Assert.Equal(5m, table.Value("D66M01", "GTENPO", 1, "GTIMEZONE", 0));
+            Assert.Equal(5m, table.Value("D66M01", "GTENPO", 2));
+        }
     }
 }

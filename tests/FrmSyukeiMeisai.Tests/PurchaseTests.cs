@@ -238,5 +238,43 @@ namespace FrmSyukeiMeisai.Tests
             Assert.Equal(5m, table.Value("D13M01", "GTENPO", 1));
             Assert.Equal(1m, table.Value("D17M01", "GTENPO", 1));
         }
+
+        // Grouped first by the time (2), which has no GROUP BY column in purchases or transfers.
+        [Fact]
+        public void PurchasesAndTransfers_FirstKeyWithoutAColumn()
+        {
+            Dialog.Seed(Tables, Siire + "(1, 0, 1, 20260110, 4, 0, 1, 5, 5, 0, 0, 0), (1, 0, 2, 20260110, 4, 0, 1, 5, 6, 0, 0, 0)",
+                Ido + "(1, 0, 1, 20260110, 1, 0, 1, 5, 1, 0, 0, 2), (1, 0, 2, 20260110, 1, 0, 1, 5, 2, 0, 0, 3)");
+            var form = Dialog.Form(13, 17);
+            form.Group(2, 3);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.False(form.gblnCancel);
+            Assert.Equal(6m, table.Value("D13M01", "GTENPO", 2, "GTIME", 0));
+            Assert.Equal(1m, table.Value("D17M01", "GTENPO", 1));
+            Assert.Equal(2m, table.Value("D17M01", "GTENPO", 2));
+        }
+
+        // The TANAKAN-JAN form of 7: the time (2) first and the time zone (18) later, keys without a GROUP BY column.
+        [Fact]
+        public void PurchasesTanaJan_KeysWithoutAColumn_FirstAndLater()
+        {
+            Dialog.Seed(Tables, Tenpo,
+                "INSERT INTO TANAKAN (KAISYA, TENPO, TNMTNO, TYOU, TTENPO, TJAN) VALUES (1, 1, 1, 1, 1, 111), (1, 1, 1, 1, 2, 111)",
+                Siire + "(1, 0, 1, 20260105, 4, 0, 111, 5, 1, 0, 0, 0), (1, 0, 2, 20260105, 4, 0, 111, 5, 2, 0, 0, 0), (1, 0, 1, 20260105, 4, 0, 222, 5, 4, 0, 0, 0)");
+            var form = Dialog.Form(7);
+            form.gblnTanaJanFlag = true;
+            form.Group(2, 3, 18);
+            form.Where(1, 20260110, 20260131);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.False(form.gblnCancel);
+            Assert.Equal(1m, table.Value("D07M01", "GTENPO", 1, "GTIMEZONE", 0));
+            Assert.Equal(2m, table.Value("D07M01", "GTENPO", 2));
+        }
     }
 }

@@ -221,5 +221,21 @@ namespace FrmSyukeiMeisai.Tests
             Assert.Equal(1m, table.Value("D23M01", "GTENPO", 1));
             Assert.Equal(16m, table.Value("D23M01", "GTENPO", 2));
         }
+
+        // The terminal (17) first: it has no GROUP BY column in sales.
+        [Fact]
+        public void Sales_FirstKeyWithoutAColumn()
+        {
+            Seed(Insert("URTZM", Line(1, 20260105, 1, 3), Line(1, 20260106, 1, 1), Line(2, 20260105, 1, 5)));
+            var form = Dialog.Form(23);
+            form.Group(17, 3);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.False(form.gblnCancel);
+            Assert.Equal(4m, table.Value("D23M01", "GTENPO", 1, "GTANMATU", 0));
+            Assert.Equal(5m, table.Value("D23M01", "GTENPO", 2));
+        }
     }
 }

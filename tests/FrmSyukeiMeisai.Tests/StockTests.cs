@@ -181,5 +181,23 @@ namespace FrmSyukeiMeisai.Tests
             Assert.Equal((decimal?)large600, table.Value("D32M01", "GDBNRI", 600, "GCLASS", 9));
             Assert.Null(table.Value("D32M01", "GDBNRI", 700));
         }
+
+        // Customer (12) first, customer layer (13) and time zone (18) later: no bare comma in either count's SELECT or GROUP BY.
+        [Fact]
+        public void InventoryCounts_KeysWithoutAColumn_FirstAndLater()
+        {
+            SeedCounts();
+            var form = Dialog.Form(31, 32);
+            form.Group(12, 3, 13, 18);
+            form.Where(1, 20260101, 20260131);
+            form.Measures(1);
+
+            var table = form.Run();
+
+            Assert.False(form.gblnCancel);
+            Assert.Equal(15m, table.Value("D31M01", "GTENPO", 1, "GKYKSO", 0, "GTIMEZONE", 0));
+            Assert.Equal(10m, table.Value("D32M01", "GTENPO", 1));
+            Assert.Equal(4m, table.Value("D32M01", "GTENPO", 2));
+        }
     }
 }

@@ -169,7 +169,7 @@ namespace Frm集計明細
                 else
                 {
                     mstrSQL_Head += " , ";
-                    if (intSQLNo != C_端末番号 & intSQLNo != 31 & intSQLNo <= 37)
+                    if (intSQLNo != C_端末番号 & intSQLNo != 31 & intSQLNo <= 37 & !mstrSQL_Group.EndsWith("GROUP BY  "))
                     {
                         mstrSQL_Group += " , ";
                     }

@@ -83,7 +83,7 @@ namespace Frm集計明細
 				else
 				{
 					mstrSQL_Head += " , ";
-					if (!(intLoopCnt == 2 || intLoopCnt == C_顧客 || intLoopCnt == C_客層 || intLoopCnt == C_端末番号 || intLoopCnt == C_時間帯 || intLoopCnt == 20 || intLoopCnt == 21 || intLoopCnt == 22 || intLoopCnt == 23 || intLoopCnt == 24 || intLoopCnt == 25 || intLoopCnt > 43))
+					if (!(intLoopCnt == 2 || intLoopCnt == C_顧客 || intLoopCnt == C_客層 || intLoopCnt == C_端末番号 || intLoopCnt == C_時間帯 || intLoopCnt == 20 || intLoopCnt == 21 || intLoopCnt == 22 || intLoopCnt == 23 || intLoopCnt == 24 || intLoopCnt == 25 || intLoopCnt > 43 || mstrSQL_Group.EndsWith("GROUP BY  ")))
 					{
 						mstrSQL_Group += " , ";
 					}

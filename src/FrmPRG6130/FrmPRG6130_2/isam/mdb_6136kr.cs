@@ -299,7 +299,7 @@ namespace Frm集計明細 {
           mstrSQL_Group += " GROUP BY  ";
         } else {
           mstrSQL_Head += " , ";
-          if (intItem == 1 || intItem == 3 || intItem == 36 || intItem == 37) {
+          if ((intItem == 1 || intItem == 3 || intItem == 36 || intItem == 37) && !mstrSQL_Group.EndsWith("GROUP BY  ")) {
             mstrSQL_Group += " , ";
           }
         }
@@ -321,6 +321,8 @@ namespace Frm集計明細 {
           if (!blnTable[7]) {
             subTENPO_ADD();
           }
+        } else {
+          mstrSQL_Head = mstrSQL_Head + " 0 AS  " + mstr基本[intItem];
         }
       }
     }
@@ -350,9 +352,6 @@ namespace Frm集計明細 {
         }
         switch (intNo) {
           case 1:
-            if (gPara基本[2].blnWhereFlag) {
-              break;
-            }
             if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo) {
               mstrSQL_Where = mstrSQL_Where + "  AND  A.YMD = " + gPara基本[intNo].lngFrom.ToString();
             } else if (!(gPara基本[intNo].lngFrom == 0L && gPara基本[intNo].lngTo >= 99999999L)) {
@@ -425,7 +424,7 @@ namespace Frm集計明細 {
           mstrSQL_Group += " GROUP BY  ";
         } else {
           mstrSQL_Head += " , ";
-          if (!(intItem == 2 || intItem == C_顧客 || intItem == C_客層 || intItem == C_端末番号 || intItem == 20 || intItem == 21 || intItem == 22 || intItem == 23 || intItem == 24 || intItem == 25 || intItem == 31 || intItem > 37)) {
+          if (!(intItem == 2 || intItem == C_顧客 || intItem == C_客層 || intItem == C_端末番号 || intItem == C_時間帯 || intItem == 20 || intItem == 21 || intItem == 22 || intItem == 23 || intItem == 24 || intItem == 25 || intItem == 31 || intItem > 37 || mstrSQL_Group.EndsWith("GROUP BY  "))) {
             mstrSQL_Group += " , ";
           }
         }
@@ -521,6 +520,7 @@ namespace Frm集計明細 {
             mstrSQL_Head = mstrSQL_Head + " 0 AS  " + mstr基本[intItem];
             break;
           case 18:
+            mstrSQL_Head = mstrSQL_Head + " 0 AS  " + mstr基本[intItem];
             break;
           case 19:
             mstrSQL_Head = mstrSQL_Head + " NVL(D.ITAK,  0 ) AS " + mstr基本[intItem];

@@ -65,7 +65,7 @@ namespace Frm集計明細
 					else
 					{
 						mstrSQL_Head = mstrSQL_Head + " , ";
-						if (I == C_顧客 | I == C_客層 | I == C_時間帯 | I == 20 | I == 21 | I == 22 | I == 23 | I == 24 | I == 25 | I == 30 | I == 31 | I > 37)
+						if (I == C_顧客 | I == C_客層 | I == C_時間帯 | I == 20 | I == 21 | I == 22 | I == 23 | I == 24 | I == 25 | I == 30 | I == 31 | I > 37 | mstrSQL_Group.EndsWith("GROUP BY  "))
 						{
 						}
 						else
@@ -166,6 +166,7 @@ namespace Frm集計明細
 							mstrSQL_Group = mstrSQL_Group + " A.HTNO ";
 							break;
 						case C_時間帯:
+							mstrSQL_Head = mstrSQL_Head + " 0 AS " + mstr基本[I] + "";
 							break;
 						case 19:
 							mstrSQL_Head = mstrSQL_Head + " NVL(D.ITAK,  0 ) AS " + mstr基本[I] + "";

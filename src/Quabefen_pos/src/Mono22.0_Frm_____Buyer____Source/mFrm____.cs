@@ -16,7 +16,9 @@ namespace Frm集計明細 {
 				}
 				else {
 					mstrSQL_Head = mstrSQL_Head + " , ";
-					if (intGroup != C_時間帯 &
+					if (intGroup != C_顧客 &
+						intGroup != C_客層 &
+						intGroup != C_時間帯 &
 						intGroup != 20 &
 						intGroup != 21 &
 						intGroup != 22 &
@@ -25,7 +27,8 @@ namespace Frm集計明細 {
 						intGroup != 25 &
 						intGroup != 30 &
 						intGroup != 31 &
-						intGroup <= 37) {
+						intGroup <= 37 &
+						!mstrSQL_Group.EndsWith("GROUP BY  ")) {
 						mstrSQL_Group = mstrSQL_Group + " , ";
 					}
 				}
