@@ -621,6 +621,7 @@ namespace Frm集計明細
                 gobjCommDB.psbログ出力ERR("," + gstrPGMID, mstrSQL, null);
                 gblnCancel = true;
                 gintRowCo = 0; // 処理件数ゼロとしておく
+                oraドリ?.Close();
                 int件数 = -1;
                 return int件数;
             }
