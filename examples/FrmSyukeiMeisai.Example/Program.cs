@@ -41,13 +41,16 @@ internal static class Program
     {
         var connection = new OracleConnection { ConnectionString = Oracle };
         connection.Open();
+        // One row a statement: Oracle takes no list of rows after VALUES.
+        const string Insert = "INSERT INTO URTZM (KAISYA, DELDATE, TENPO, S_DATE, JAN, BUMON, KUBN, MKUBN, KOSU, UKEI) VALUES ";
         string[] statements =
         {
             "DELETE FROM URTZM",
-            "INSERT INTO URTZM (KAISYA, DELDATE, TENPO, S_DATE, JAN, BUMON, KUBN, MKUBN, KOSU, UKEI) VALUES "
-                + "(1, 0, 1, 20260105, 4900000000001, 10, 1, 0, 2, 600), (1, 0, 1, 20260106, 4900000000001, 10, 1, 0, 1, 300), "
-                + "(1, 0, 1, 20260107, 4900000000002, 20, 1, 0, 5, 1000), (1, 0, 2, 20260110, 4900000000001, 10, 1, 0, 3, 900), "
-                + "(1, 0, 2, 20260203, 4900000000001, 10, 1, 0, 9, 2700)",
+            Insert + "(1, 0, 1, 20260105, 4900000000001, 10, 1, 0, 2, 600)",
+            Insert + "(1, 0, 1, 20260106, 4900000000001, 10, 1, 0, 1, 300)",
+            Insert + "(1, 0, 1, 20260107, 4900000000002, 20, 1, 0, 5, 1000)",
+            Insert + "(1, 0, 2, 20260110, 4900000000001, 10, 1, 0, 3, 900)",
+            Insert + "(1, 0, 2, 20260203, 4900000000001, 10, 1, 0, 9, 2700)",
         };
         foreach (string sql in statements)
         {
