@@ -152,17 +152,17 @@ namespace Frm集計明細
 		
 		private void subYOSAN_基本_27()
 		{
-			int miCnt;
+			int intCnt;
 			int intR;
 			
 			int stp = +1;
 			
-			for (miCnt = 0; (stp > 0) ? (miCnt <= mintGROUP_Max) : (miCnt >= mintGROUP_Max); miCnt += stp)
+			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
 			{
 				
-				intR = mintGroup[miCnt];
+				intR = mintGroup[intCnt];
 				
-				if (miCnt == 0)
+				if (intCnt == 0)
 				{
 					
 					mstrSQL_Group = mstrSQL_Group + " GROUP BY  ";
@@ -349,17 +349,17 @@ namespace Frm集計明細
 		
 		private void subYOSAN_基本_28()
 		{
-			int miCnt;
+			int intCnt;
 			int intR;
 			
 			int stp = +1;
 			
-			for (miCnt = 0; (stp > 0) ? (miCnt <= mintGROUP_Max) : (miCnt >= mintGROUP_Max); miCnt += stp)
+			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
 			{
 				
-				intR = mintGroup[miCnt];
+				intR = mintGroup[intCnt];
 				
-				if (miCnt == 0)
+				if (intCnt == 0)
 				{
 					
 					mstrSQL_Group = mstrSQL_Group + " GROUP BY  ";
@@ -537,17 +537,17 @@ namespace Frm集計明細
 		
 		private void subYOSAN_基本_29()
 		{
-			int miCnt;
+			int intCnt;
 			int intR;
 			
 			int stp = +1;
 			
-			for (miCnt = 0; (stp > 0) ? (miCnt <= mintGROUP_Max) : (miCnt >= mintGROUP_Max); miCnt += stp)
+			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
 			{
 				
-				intR = mintGroup[miCnt];
+				intR = mintGroup[intCnt];
 				
-				if (miCnt == 0)
+				if (intCnt == 0)
 				{
 					
 					mstrSQL_Group = mstrSQL_Group + " GROUP BY  ";
@@ -713,17 +713,17 @@ namespace Frm集計明細
 		
 		private void subYOSAN_基本_30()
 		{
-			int miCnt;
+			int intCnt;
 			int intR;
 			
 			int stp = +1;
 			
-			for (miCnt = 0; (stp > 0) ? (miCnt <= mintGROUP_Max) : (miCnt >= mintGROUP_Max); miCnt += stp)
+			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
 			{
 				
-				intR = mintGroup[miCnt];
+				intR = mintGroup[intCnt];
 				
-				if (miCnt == 0)
+				if (intCnt == 0)
 				{
 					
 					mstrSQL_Group = mstrSQL_Group + " GROUP BY  ";
@@ -942,17 +942,17 @@ namespace Frm集計明細
 		
 		private void subYOSAN_基本_38()
 		{
-			int miCnt;
+			int intCnt;
 			int intR;
 			
 			int stp = +1;
 			
-			for (miCnt = 0; (stp > 0) ? (miCnt <= mintGROUP_Max) : (miCnt >= mintGROUP_Max); miCnt += stp)
+			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
 			{
 				
-				intR = mintGroup[miCnt];
+				intR = mintGroup[intCnt];
 				
-				if (miCnt == 0)
+				if (intCnt == 0)
 				{
 					
 					mstrSQL_Group = mstrSQL_Group + " GROUP BY  ";
@@ -1124,25 +1124,25 @@ namespace Frm集計明細
 		private void subYOSAN_Item(int int取得)
 		{
 			
-			int miCnt;
+			int intCnt;
 			
 			string strT;
 			
 			strT = mstr取得[int取得];
 			
-			for (miCnt = 1; miCnt <= 20; miCnt++)
+			for (intCnt = 1; intCnt <= 20; intCnt++)
 			{
 				
 				
-				if (gPara明細[miCnt].blnGetFlag)
+				if (gPara明細[intCnt].blnGetFlag)
 				{
 					
 					string strName;
 					
-					strName = strT + mstr明細[miCnt];
+					strName = strT + mstr明細[intCnt];
 					
 					
-					switch (miCnt)
+					switch (intCnt)
 					{
 						case 1:
 						case 3:

@@ -39,7 +39,7 @@ namespace Frm集計明細
 			mstrSQL_Where5 = "";
 			if (gblnTanaFlag)
 			{
-				sub部門条件追加_棚卸();
+				Sub部門条件追加_棚卸();
 			}
 			else if (gblnTanaJanFlag)
 			{

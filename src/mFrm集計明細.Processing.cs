@@ -463,14 +463,14 @@ namespace Frm集計明細
 
         private void subGROUP_Get()
         {
-            int int件数, int表示;
+            int int件数, intNo;
             mintGROUP_Max = -1;
-            for (int表示 = 1; int表示 <= C_基本; int表示++)
+            for (intNo = 1; intNo <= C_基本; intNo++)
             {
-                int件数 = int表示;
+                int件数 = intNo;
                 if (gPara基本[int件数].intGroup != 99)
                 {
-                    mintGroup[gPara基本[int件数].intGroup] = int表示;
+                    mintGroup[gPara基本[int件数].intGroup] = intNo;
                     if (gPara基本[int件数].intGroup > mintGROUP_Max)
                     {
                         mintGROUP_Max = gPara基本[int件数].intGroup;
@@ -589,10 +589,10 @@ namespace Frm集計明細
 
         private void subTable_Chk_Clear()
         {
-            int int表示;
-            for (int表示 = 1; int表示 <= 10; int表示++)
+            int intNo;
+            for (intNo = 1; intNo <= 10; intNo++)
             {
-                blnTable[int表示] = false;
+                blnTable[intNo] = false;
             }
         }
 
@@ -606,14 +606,14 @@ namespace Frm集計明細
 
         private int fncDATA_Get(object int取得)
         {
-            System.Data.OracleClient.OracleDataReader oraドリ = null;
+            System.Data.OracleClient.OracleDataReader oraReader = null;
             int int件数 = 0;
             try
             {
                 gcmdMate.CommandText = mstrSQL;
                 gcmdMate.Connection = gcnnMate;
-                oraドリ = gcmdMate.ExecuteReader();
-                mdtb明細.Load(oraドリ, System.Data.LoadOption.PreserveChanges);
+                oraReader = gcmdMate.ExecuteReader();
+                mdtb明細.Load(oraReader, System.Data.LoadOption.PreserveChanges);
                 int件数 = mdtb明細.Rows.Count;
             }
             catch (Exception ex)
@@ -621,12 +621,12 @@ namespace Frm集計明細
                 gobjCommDB.psbログ出力ERR("," + gstrPGMID, mstrSQL, null);
                 gblnCancel = true;
                 gintRowCo = 0; // 処理件数ゼロとしておく
-                oraドリ?.Close();
+                oraReader?.Close();
                 int件数 = -1;
                 return int件数;
             }
 
-            oraドリ.Close();
+            oraReader.Close();
             return int件数;
         }
 

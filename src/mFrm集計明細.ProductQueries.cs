@@ -47,80 +47,80 @@ namespace Frm集計明細
         {
             checked
             {
-                int num = 1;
+                int intNo = 1;
                 do
                 {
-                    if (gPara明細[num].blnGetFlag)
+                    if (gPara明細[intNo].blnGetFlag)
                     {
-                        string text = mstr取得[int取得] + mstr明細[num];
-                        switch (num)
+                        string strName = mstr取得[int取得] + mstr明細[intNo];
+                        switch (intNo)
                         {
                             case 1:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.BUMON  ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.BUMON  ,0 )) AS " + strName;
                                 break;
                             case 2:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.UKIN   ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.UKIN   ,0 )) AS " + strName;
                                 break;
                             case 3:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.UKINS  ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.UKINS  ,0 )) AS " + strName;
                                 break;
                             case 4:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.DKIN   ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.DKIN   ,0 )) AS " + strName;
                                 break;
                             case 5:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.DKINS  ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.DKINS  ,0 )) AS " + strName;
                                 break;
                             case 6:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.TANABAN  ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.TANABAN  ,0 )) AS " + strName;
                                 break;
                             case 7:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.ITAK     ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.ITAK     ,0 )) AS " + strName;
                                 break;
                             case 8:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.SIIRE     ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.SIIRE     ,0 )) AS " + strName;
                                 break;
                             case 9:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.TEIKA     ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.TEIKA     ,0 )) AS " + strName;
                                 break;
                             case 10:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.ZKOSU     ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.ZKOSU     ,0 )) AS " + strName;
                                 break;
                             case 11:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.COLONO    ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.COLONO    ,0 )) AS " + strName;
                                 break;
                             case 12:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.SIZENO    ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.SIZENO    ,0 )) AS " + strName;
                                 break;
                             case 13:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.TANTO   ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.TANTO   ,0 )) AS " + strName;
                                 break;
                             case 14:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.UDATE   ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.UDATE   ,0 )) AS " + strName;
                                 break;
                             case 15:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.SSDATE  ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.SSDATE  ,0 )) AS " + strName;
                                 break;
                             case 16:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.ESDATE  ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.ESDATE  ,0 )) AS " + strName;
                                 break;
                             case 17:
                                 break;
                             case 18:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.MAKER   ,0 )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.MAKER   ,0 )) AS " + strName;
                                 break;
                             case 19:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.HINBAN ,' ' )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.HINBAN ,' ' )) AS " + strName;
                                 break;
                             case 20:
-                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.NM     ,' ' )) AS " + text;
+                                mstrSQL_Item = mstrSQL_Item + " ,MAX(NVL(A.NM     ,' ' )) AS " + strName;
                                 break;
                             default:
                                 break;
                         }
                     }
-                    num++;
+                    intNo++;
                 }
-                while (num <= 20);
+                while (intNo <= 20);
             }
         }
 
@@ -129,13 +129,12 @@ namespace Frm集計明細
         {
             checked
             {
-                int num = 1;
+                int intNo = 1;
                 do
                 {
-                    int num2 = num;
-                    if (gPara基本[num2].blnWhereFlag)
+                    if (gPara基本[intNo].blnWhereFlag)
                     {
-                        switch (num)
+                        switch (intNo)
                         {
                             case 1:
                                 break;
@@ -150,14 +149,14 @@ namespace Frm集計明細
                                     {
                                         mstrSQL_Where = mstrSQL_Where + "  AND  A.TENPO  " + mstrWhereInTenpo;
                                     }
-                                    else if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                    else if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                     {
-                                        mstrSQL_Where = mstrSQL_Where + "  AND  A.TENPO = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                        mstrSQL_Where = mstrSQL_Where + "  AND  A.TENPO = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                     }
-                                    else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 99999L)
+                                    else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 99999L)
                                     {
                                         mstrSQL_Where =
-                                            mstrSQL_Where + "  AND  A.TENPO  BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                            mstrSQL_Where + "  AND  A.TENPO  BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                     }
                                 }
                                 else
@@ -167,7 +166,7 @@ namespace Frm集計明細
                                 break;
 
                             case 4:
-                                if (gPara基本[num2].lngFrom == 0L && gPara基本[num2].lngTo >= 9999L)
+                                if (gPara基本[intNo].lngFrom == 0L && gPara基本[intNo].lngTo >= 9999L)
                                 {
                                     break;
                                 }
@@ -179,18 +178,18 @@ namespace Frm集計明細
                                 {
                                     subBUNRI_Add();
                                 }
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(C.GRUP, 0 ) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(C.GRUP, 0 ) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
                                 else
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(C.GRUP, 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(C.GRUP, 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
                             case 5:
-                                if (gPara基本[num2].lngFrom == 0L && gPara基本[num2].lngTo >= 9999L)
+                                if (gPara基本[intNo].lngFrom == 0L && gPara基本[intNo].lngTo >= 9999L)
                                 {
                                     break;
                                 }
@@ -198,13 +197,13 @@ namespace Frm集計明細
                                 {
                                     subBUMON_Add();
                                 }
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(B.GRUP , 0 ) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(B.GRUP , 0 ) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
                                 else
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(B.GRUP , 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(B.GRUP , 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
@@ -213,14 +212,14 @@ namespace Frm集計明細
                                 {
                                     mstrSQL_Where = mstrSQL_Where + "  AND  A.BUMON " + mstrWhereInBumon;
                                 }
-                                else if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                else if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.BUMON = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.BUMON = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 9999L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 9999L)
                                 {
                                     mstrSQL_Where =
-                                        mstrSQL_Where + "  AND  A.BUMON BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                        mstrSQL_Where + "  AND  A.BUMON BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
@@ -229,14 +228,14 @@ namespace Frm集計明細
                                 {
                                     mstrSQL_Where = mstrSQL_Where + "  AND  A.SIIRE " + mstrWhereInSiire;
                                 }
-                                else if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                else if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.SIIRE = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.SIIRE = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 999999999L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 999999999L)
                                 {
                                     mstrSQL_Where =
-                                        mstrSQL_Where + "  AND  A.SIIRE BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                        mstrSQL_Where + "  AND  A.SIIRE BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
@@ -245,38 +244,38 @@ namespace Frm集計明細
                                 {
                                     mstrSQL_Where = mstrSQL_Where + "  AND  A.MAKER " + mstrWhereInMaker;
                                 }
-                                else if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                else if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.MAKER = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.MAKER = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 999999999L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 999999999L)
                                 {
                                     mstrSQL_Where =
-                                        mstrSQL_Where + "  AND  A.MAKER BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                        mstrSQL_Where + "  AND  A.MAKER BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
                             case 9:
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.CLASS , 0 ) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.CLASS , 0 ) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 99999999L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 99999999L)
                                 {
                                     mstrSQL_Where =
-                                        mstrSQL_Where + "  AND  NVL(A.CLASS , 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                        mstrSQL_Where + "  AND  NVL(A.CLASS , 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
                             case 10:
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.CD    = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.CD    = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 9999999999999L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 9999999999999L)
                                 {
                                     mstrSQL_Where =
-                                        mstrSQL_Where + "  AND  A.CD    BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                        mstrSQL_Where + "  AND  A.CD    BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
@@ -290,47 +289,47 @@ namespace Frm集計明細
                                 break;
 
                             case 14:
-                                if (gPara基本[num2].lngFrom == 0L && gPara基本[num2].lngTo >= 99L)
+                                if (gPara基本[intNo].lngFrom == 0L && gPara基本[intNo].lngTo >= 99L)
                                 {
                                     break;
                                 }
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.SYUKYU , 0) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.SYUKYU , 0) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
                                 else
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.SYUKYU , 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.SYUKYU , 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
                             case 15:
-                                if (gPara基本[num2].lngFrom == 0L && gPara基本[num2].lngTo >= 9999L)
+                                if (gPara基本[intNo].lngFrom == 0L && gPara基本[intNo].lngTo >= 9999L)
                                 {
                                     break;
                                 }
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.REPOT , 0) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.REPOT , 0) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
                                 else
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.REPOT , 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.REPOT , 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
                             case 16:
-                                if (gPara基本[num2].lngFrom == 0L && gPara基本[num2].lngTo >= 99999999L)
+                                if (gPara基本[intNo].lngFrom == 0L && gPara基本[intNo].lngTo >= 99999999L)
                                 {
                                     break;
                                 }
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.TANABAN , 0) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.TANABAN , 0) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
                                 else
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.TANABAN , 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.TANABAN , 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
@@ -341,13 +340,13 @@ namespace Frm集計明細
                                 break;
 
                             case 19:
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.ITAK = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.ITAK = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 9L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 9L)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.ITAK BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.ITAK BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
@@ -371,26 +370,26 @@ namespace Frm集計明細
                                 break;
 
                             case 27:
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.COLONO = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.COLONO = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 9999L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 9999L)
                                 {
                                     mstrSQL_Where =
-                                        mstrSQL_Where + "  AND  A.COLONO BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                        mstrSQL_Where + "  AND  A.COLONO BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
                             case 28:
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.SIZENO = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.SIZENO = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 9999L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 9999L)
                                 {
                                     mstrSQL_Where =
-                                        mstrSQL_Where + "  AND  A.SIZENO BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                        mstrSQL_Where + "  AND  A.SIZENO BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
@@ -399,19 +398,19 @@ namespace Frm集計明細
                                 {
                                     mstrSQL_Where = mstrSQL_Where + "  AND  A.KISETU " + mstrWhereInKisetu;
                                 }
-                                else if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                else if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.KISETU = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  A.KISETU = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 9999L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 9999L)
                                 {
                                     mstrSQL_Where =
-                                        mstrSQL_Where + "  AND  A.KISETU BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                        mstrSQL_Where + "  AND  A.KISETU BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
                             case 34:
-                                if (gPara基本[num2].lngFrom == 0L && gPara基本[num2].lngTo >= 9999999999999L)
+                                if (gPara基本[intNo].lngFrom == 0L && gPara基本[intNo].lngTo >= 9999999999999L)
                                 {
                                     break;
                                 }
@@ -421,14 +420,14 @@ namespace Frm集計明細
                                     {
                                         subSYOHN_Add();
                                     }
-                                    if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                    if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                     {
-                                        mstrSQL_Where = mstrSQL_Where + "  AND  NVL(D.TANTO , 0 ) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                        mstrSQL_Where = mstrSQL_Where + "  AND  NVL(D.TANTO , 0 ) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                     }
                                     else
                                     {
                                         mstrSQL_Where =
-                                            mstrSQL_Where + "  AND  NVL(D.TANTO , 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                            mstrSQL_Where + "  AND  NVL(D.TANTO , 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                     }
                                 }
                                 else
@@ -437,32 +436,32 @@ namespace Frm集計明細
                                     {
                                         subSYOHN_Add_BuyerSYOHN();
                                     }
-                                    if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                    if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                     {
-                                        mstrSQL_Where = mstrSQL_Where + "  AND  NVL(K.TANTO , 0 ) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                        mstrSQL_Where = mstrSQL_Where + "  AND  NVL(K.TANTO , 0 ) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                     }
                                     else
                                     {
                                         mstrSQL_Where =
-                                            mstrSQL_Where + "  AND  NVL(K.TANTO , 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                            mstrSQL_Where + "  AND  NVL(K.TANTO , 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                     }
                                 }
                                 break;
 
                             case 35:
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.SSDATE, 0 ) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(A.SSDATE, 0 ) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
-                                else if (gPara基本[num2].lngFrom != 0L || gPara基本[num2].lngTo < 99999999L)
+                                else if (gPara基本[intNo].lngFrom != 0L || gPara基本[intNo].lngTo < 99999999L)
                                 {
                                     mstrSQL_Where =
-                                        mstrSQL_Where + "  AND  NVL(A.SSDATE , 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                        mstrSQL_Where + "  AND  NVL(A.SSDATE , 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
                             case 36:
-                                if (gPara基本[num2].lngFrom == 0L && gPara基本[num2].lngTo >= 999L)
+                                if (gPara基本[intNo].lngFrom == 0L && gPara基本[intNo].lngTo >= 999L)
                                 {
                                     break;
                                 }
@@ -470,18 +469,18 @@ namespace Frm集計明細
                                 {
                                     subTENPO_ADD();
                                 }
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(I.GRUP, 0 ) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(I.GRUP, 0 ) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
                                 else
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(I.GRUP, 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(I.GRUP, 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
                             case 37:
-                                if (gPara基本[num2].lngFrom == 0L && gPara基本[num2].lngTo >= 999L)
+                                if (gPara基本[intNo].lngFrom == 0L && gPara基本[intNo].lngTo >= 999L)
                                 {
                                     break;
                                 }
@@ -489,13 +488,13 @@ namespace Frm集計明細
                                 {
                                     subTENPO_ADD();
                                 }
-                                if (gPara基本[num2].lngFrom == gPara基本[num2].lngTo)
+                                if (gPara基本[intNo].lngFrom == gPara基本[intNo].lngTo)
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(I.GYOUTAICD, 0 ) = " + Conversions.ToString(gPara基本[num2].lngFrom);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(I.GYOUTAICD, 0 ) = " + Conversions.ToString(gPara基本[intNo].lngFrom);
                                 }
                                 else
                                 {
-                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(I.GYOUTAICD, 0 ) BETWEEN " + Conversions.ToString(gPara基本[num2].lngFrom) + " AND " + Conversions.ToString(gPara基本[num2].lngTo);
+                                    mstrSQL_Where = mstrSQL_Where + "  AND  NVL(I.GYOUTAICD, 0 ) BETWEEN " + Conversions.ToString(gPara基本[intNo].lngFrom) + " AND " + Conversions.ToString(gPara基本[intNo].lngTo);
                                 }
                                 break;
 
@@ -503,9 +502,9 @@ namespace Frm集計明細
                                 break;
                         }
                     }
-                    num++;
+                    intNo++;
                 }
-                while (num <= C_基本);
+                while (intNo <= C_基本);
             }
             subWhere_部門区分();
         }

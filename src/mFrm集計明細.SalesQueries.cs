@@ -470,35 +470,35 @@ namespace Frm集計明細
             {
                 if (gPara明細[i].blnGetFlag == true)
                 {
-                    string staticstrItem = strItem + mstr明細[i];
+                    string strName = strItem + mstr明細[i];
                     switch (i)
                     {
                         case 1: //数量
-                            mstrSQL_Item += " ,SUM(NVL(A.KOSU   ,0 )) AS " + staticstrItem;
+                            mstrSQL_Item += " ,SUM(NVL(A.KOSU   ,0 )) AS " + strName;
                             break;
 
                         case 2: //売変抜
-                            mstrSQL_Item += " ,SUM(NVL(A.DKEI   ,0 )) AS " + staticstrItem;
+                            mstrSQL_Item += " ,SUM(NVL(A.DKEI   ,0 )) AS " + strName;
                             break;
 
                         case 3: //売上原価
-                            mstrSQL_Item += " ,SUM(NVL(A.UKEI   ,0 )) AS " + staticstrItem;
+                            mstrSQL_Item += " ,SUM(NVL(A.UKEI   ,0 )) AS " + strName;
                             break;
 
                         case 4: //売上売価
-                            mstrSQL_Item += " ,SUM(NVL(A.URKEI  ,0 )) AS " + staticstrItem;
+                            mstrSQL_Item += " ,SUM(NVL(A.URKEI  ,0 )) AS " + strName;
                             break;
 
                         case 12: //売上再計
-                            mstrSQL_Item += " ,SUM(NVL(A.URKEIS ,0 )) AS " + staticstrItem;
+                            mstrSQL_Item += " ,SUM(NVL(A.URKEIS ,0 )) AS " + strName;
                             break;
 
                         case 14: //売変確定
-                            mstrSQL_Item += " ,SUM(NVL(A.DKEIS  ,0 )) AS " + staticstrItem;
+                            mstrSQL_Item += " ,SUM(NVL(A.DKEIS  ,0 )) AS " + strName;
                             break;
 
                         case 15: //売上確定
-                            mstrSQL_Item += " ,SUM(NVL(A.UKEIS  ,0 )) AS " + staticstrItem;
+                            mstrSQL_Item += " ,SUM(NVL(A.UKEIS  ,0 )) AS " + strName;
                             break;
                     }
                 }
@@ -513,13 +513,13 @@ namespace Frm集計明細
 
             if (gPara明細[4].blnGetFlag == true)
             {
-                string staticstrItem = strItem + mstr明細[4];
-                mstrSQL_Item += " ,+SUM(NVL(A.NEBK ,0 )) AS " + staticstrItem;
+                string strName = strItem + mstr明細[4];
+                mstrSQL_Item += " ,+SUM(NVL(A.NEBK ,0 )) AS " + strName;
             }
             if (gPara明細[C_担当].blnGetFlag == true)
             {
-                string staticstrItem = strItem + mstr明細[C_担当];
-                mstrSQL_Item += " ,+SUM(NVL(A.NEBK ,0 )) AS " + staticstrItem;
+                string strName = strItem + mstr明細[C_担当];
+                mstrSQL_Item += " ,+SUM(NVL(A.NEBK ,0 )) AS " + strName;
             }
         }
     }

@@ -55,7 +55,7 @@ namespace Frm集計明細
             Sub部門条件追加("A.CD");
         }
 
-        private void sub部門条件追加_棚卸()
+        private void Sub部門条件追加_棚卸()
         {
             Sub部門条件追加();
         }

@@ -70,12 +70,12 @@ namespace Frm集計明細
         private void subIDO_基本()
 		{
 			int intGroup;
-			int intLoopCnt;
+			int intItem;
 			int intGroupMax = mintGROUP_Max;
 
 			for (intGroup = 0; intGroup <= intGroupMax; intGroup++)
 			{
-				intLoopCnt = mintGroup[intGroup];
+				intItem = mintGroup[intGroup];
 				if (intGroup == 0)
 				{
 					mstrSQL_Group += " GROUP BY  ";
@@ -83,7 +83,7 @@ namespace Frm集計明細
 				else
 				{
 					mstrSQL_Head += " , ";
-					if (!(intLoopCnt == 2 || intLoopCnt == C_顧客 || intLoopCnt == C_客層 || intLoopCnt == C_端末番号 || intLoopCnt == C_時間帯 || intLoopCnt == 20 || intLoopCnt == 21 || intLoopCnt == 22 || intLoopCnt == 23 || intLoopCnt == 24 || intLoopCnt == 25 || intLoopCnt > 43 || mstrSQL_Group.EndsWith("GROUP BY  ")))
+					if (!(intItem == 2 || intItem == C_顧客 || intItem == C_客層 || intItem == C_端末番号 || intItem == C_時間帯 || intItem == 20 || intItem == 21 || intItem == 22 || intItem == 23 || intItem == 24 || intItem == 25 || intItem > 43 || mstrSQL_Group.EndsWith("GROUP BY  ")))
 					{
 						mstrSQL_Group += " , ";
 					}
@@ -91,21 +91,21 @@ namespace Frm集計明細
 				//-----------------------------------------------------------
 				//    項目作成
 				//-----------------------------------------------------------
-				switch (intLoopCnt)
+				switch (intItem)
 				{
 					case 1:
-						mstrSQL_Head += " NVL(A.S_DATE,  0 ) AS  " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.S_DATE,  0 ) AS  " + mstr基本[intItem];
 						mstrSQL_Group += " A.S_DATE ";
 						break;
 					case 2:
-						mstrSQL_Head += " 0 AS  " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " 0 AS  " + mstr基本[intItem];
 						break;
 					case 3:
-						mstrSQL_Head += " NVL(A.TENPO,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.TENPO,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.TENPO ";
 						break;
 					case 4:
-						mstrSQL_Head += " NVL(C.GRUP,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(C.GRUP,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(C.GRUP , 0) ";
 						if (!blnTable[1])
 						{
@@ -117,7 +117,7 @@ namespace Frm集計明細
 						}
 						break;
 					case 5:
-						mstrSQL_Head += " NVL(B.GRUP,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(B.GRUP,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(B.GRUP, 0) ";
 						if (!blnTable[1])
 						{
@@ -125,19 +125,19 @@ namespace Frm集計明細
 						}
 						break;
 					case 6:
-						mstrSQL_Head += " NVL(A.BUMON,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.BUMON,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.BUMON ";
 						break;
 					case 7:
-						mstrSQL_Head += " NVL(A.SIIRE,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.SIIRE,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.SIIRE ";
 						break;
 					case 8:
-						mstrSQL_Head += " NVL(A.MAKER,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.MAKER,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.MAKER ";
 						break;
 					case 9:
-						mstrSQL_Head += " NVL(D.CLASS,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(D.CLASS,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(D.CLASS,0) ";
 						if (!blnTable[3])
 						{
@@ -145,21 +145,21 @@ namespace Frm集計明細
 						}
 						break;
 					case 10:
-						mstrSQL_Head += " NVL(A.JAN,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.JAN,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.JAN ";
 						break;
 					case 11:
-						mstrSQL_Head += " NVL(A.TANTO,  0 )  " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.TANTO,  0 )  " + mstr基本[intItem];
 						mstrSQL_Group += " A.TANTO ";
 						break;
 					case 12:
-						mstrSQL_Head += " 0 AS  " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " 0 AS  " + mstr基本[intItem];
 						break;
 					case 13:
-						mstrSQL_Head += " 0 AS  " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " 0 AS  " + mstr基本[intItem];
 						break;
 					case 14:
-						mstrSQL_Head += " NVL(D.SYUKYU,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(D.SYUKYU,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(D.SYUKYU,0) ";
 						if (!blnTable[3])
 						{
@@ -167,7 +167,7 @@ namespace Frm集計明細
 						}
 						break;
 					case 15:
-						mstrSQL_Head += " NVL(D.REPOT,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(D.REPOT,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(D.REPOT,0) ";
 						if (!blnTable[3])
 						{
@@ -175,7 +175,7 @@ namespace Frm集計明細
 						}
 						break;
 					case 16:
-						mstrSQL_Head += " NVL(D.TANABAN,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(D.TANABAN,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(D.TANABAN,0) ";
 						if (!blnTable[3])
 						{
@@ -183,13 +183,13 @@ namespace Frm集計明細
 						}
 						break;
 					case 17:
-						mstrSQL_Head += " 0 AS  " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " 0 AS  " + mstr基本[intItem];
 						break;
 					case 18:
-						mstrSQL_Head += " 0 AS  " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " 0 AS  " + mstr基本[intItem];
 						break;
 					case 19:
-						mstrSQL_Head += " NVL(D.ITAK,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(D.ITAK,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(D.ITAK,0) ";
 						if (!blnTable[3])
 						{
@@ -202,26 +202,26 @@ namespace Frm集計明細
 					case 23:
 					case 24:
 					case 25:
-						mstrSQL_Head += " 0 AS  " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " 0 AS  " + mstr基本[intItem];
 						break;
 					case 26:
-						mstrSQL_Head += " NVL(A.HINBAN,' ' ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.HINBAN,' ' ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.HINBAN ";
 						break;
 					case 27:
-						mstrSQL_Head += " NVL(A.COLONO, 0 )  AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.COLONO, 0 )  AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.COLONO ";
 						break;
 					case 28:
-						mstrSQL_Head += " NVL(A.SIZENO, 0 )  AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.SIZENO, 0 )  AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.SIZENO ";
 						break;
 					case 29:
-						mstrSQL_Head += " NVL(A.KISETU, 0 )  AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.KISETU, 0 )  AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.KISETU ";
 						break;
 					case 30:
-						mstrSQL_Head += " NVL(D.HINKUBN2, 0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(D.HINKUBN2, 0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(D.HINKUBN2,0)";
 						if (!blnTable[3])
 						{
@@ -229,21 +229,21 @@ namespace Frm集計明細
 						}
 						break;
 					case 31:
-						mstrSQL_Head += " NVL(A.CYOUAI, 0 )  AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.CYOUAI, 0 )  AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.CYOUAI ";
 						break;
 					case 32:
-						mstrSQL_Head += " NVL(A.COLOR,' ' ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.COLOR,' ' ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.COLOR ";
 						break;
 					case 33:
-						mstrSQL_Head += " NVL(A.SSIZE,' ' ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.SSIZE,' ' ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.SSIZE ";
 						break;
 					case 34:  // 入荷担当者
 						if (gintBuyer_Bukacd == 0)
 						{
-							mstrSQL_Head += " NVL(D.TANTO, 0 ) AS " + mstr基本[intLoopCnt];
+							mstrSQL_Head += " NVL(D.TANTO, 0 ) AS " + mstr基本[intItem];
 							mstrSQL_Group += " NVL(D.TANTO , 0)";
 							if (!blnTable[3])
 							{
@@ -252,7 +252,7 @@ namespace Frm集計明細
 						}
 						else
 						{
-							mstrSQL_Head += " NVL(K.TANTO, 0 ) AS " + mstr基本[intLoopCnt];
+							mstrSQL_Head += " NVL(K.TANTO, 0 ) AS " + mstr基本[intItem];
 							mstrSQL_Group += " NVL(K.TANTO , 0)";
 							if (!blnTable[9])
 							{
@@ -261,7 +261,7 @@ namespace Frm集計明細
 						}
 						break;
 					case 35:
-						mstrSQL_Head += " NVL(D.SSDATE,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(D.SSDATE,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(D.SSDATE,0) ";
 						if (!blnTable[3])
 						{
@@ -269,7 +269,7 @@ namespace Frm集計明細
 						}
 						break;
 					case 36:
-						mstrSQL_Head += " NVL(I.GRUP,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(I.GRUP,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(I.GRUP,0) ";
 						if (!blnTable[7])
 						{
@@ -277,7 +277,7 @@ namespace Frm集計明細
 						}
 						break;
 					case 37:
-						mstrSQL_Head += " NVL(I.GYOUTAICD,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(I.GYOUTAICD,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(I.GYOUTAICD,0) ";
 						if (!blnTable[7])
 						{
@@ -285,15 +285,15 @@ namespace Frm集計明細
 						}
 						break;
 					case 40:
-						mstrSQL_Head += " NVL(A.FRKUBN,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.FRKUBN,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.FRKUBN ";
 						break;
 					case 41:
-						mstrSQL_Head += " NVL(A.ATEN,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(A.ATEN,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " A.ATEN ";
 						break;
 					case 42:
-						mstrSQL_Head += " NVL(J.GRUP,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(J.GRUP,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(J.GRUP,0) ";
 						if (!blnTable[8])
 						{
@@ -301,7 +301,7 @@ namespace Frm集計明細
 						}
 						break;
 					case 43:
-						mstrSQL_Head += " NVL(J.GYOUTAICD,  0 ) AS " + mstr基本[intLoopCnt];
+						mstrSQL_Head += " NVL(J.GYOUTAICD,  0 ) AS " + mstr基本[intItem];
 						mstrSQL_Group += " NVL(J.GYOUTAICD,0) ";
 						if (!blnTable[8])
 						{
