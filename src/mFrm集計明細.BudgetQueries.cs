@@ -55,17 +55,13 @@ namespace Frm集計明細
 		{
 			
 			int i;
-			object MAX;
 			int intCnt;
-			MAX = C_酒級;
 			
 			intCnt = 0;
 			
 			mstrHAVING_Yosan = " HAVING ( ";
 			
-			int stp = 1;
-			
-			for (i = 1; (stp > 0) ? (i <= Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(MAX)) : (i >= Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(MAX)); i += stp)
+			for (i = 1; i <= C_酒級; i++)
 			{
 				switch (i)
 				{
@@ -155,9 +151,7 @@ namespace Frm集計明細
 			int intCnt;
 			int intR;
 			
-			int stp = +1;
-			
-			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
+			for (intCnt = 0; intCnt <= mintGROUP_Max; intCnt++)
 			{
 				
 				intR = mintGroup[intCnt];
@@ -352,9 +346,7 @@ namespace Frm集計明細
 			int intCnt;
 			int intR;
 			
-			int stp = +1;
-			
-			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
+			for (intCnt = 0; intCnt <= mintGROUP_Max; intCnt++)
 			{
 				
 				intR = mintGroup[intCnt];
@@ -540,9 +532,7 @@ namespace Frm集計明細
 			int intCnt;
 			int intR;
 			
-			int stp = +1;
-			
-			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
+			for (intCnt = 0; intCnt <= mintGROUP_Max; intCnt++)
 			{
 				
 				intR = mintGroup[intCnt];
@@ -561,7 +551,7 @@ namespace Frm集計明細
 					{
 						case 1:
 						case 3:
-						case mFrm集計明細.C_担当:
+						case C_担当:
 						case 29:
 							
 							mstrSQL_Group = mstrSQL_Group + (mstrSQL_Group.EndsWith("GROUP BY  ") ? "" : " , ");
@@ -716,9 +706,7 @@ namespace Frm集計明細
 			int intCnt;
 			int intR;
 			
-			int stp = +1;
-			
-			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
+			for (intCnt = 0; intCnt <= mintGROUP_Max; intCnt++)
 			{
 				
 				intR = mintGroup[intCnt];
@@ -945,9 +933,7 @@ namespace Frm集計明細
 			int intCnt;
 			int intR;
 			
-			int stp = +1;
-			
-			for (intCnt = 0; (stp > 0) ? (intCnt <= mintGROUP_Max) : (intCnt >= mintGROUP_Max); intCnt += stp)
+			for (intCnt = 0; intCnt <= mintGROUP_Max; intCnt++)
 			{
 				
 				intR = mintGroup[intCnt];

@@ -450,7 +450,7 @@ namespace Frm集計明細
                                 }
                         }
 
-                        int int件数 = fncDATA_Get((object)int表示);
+                        fncDATA_Get(int表示);
                     }
 
                     if (gblnCancel)
@@ -463,17 +463,16 @@ namespace Frm集計明細
 
         private void subGROUP_Get()
         {
-            int int件数, intNo;
+            int intNo;
             mintGROUP_Max = -1;
             for (intNo = 1; intNo <= C_基本; intNo++)
             {
-                int件数 = intNo;
-                if (gPara基本[int件数].intGroup != 99)
+                if (gPara基本[intNo].intGroup != 99)
                 {
-                    mintGroup[gPara基本[int件数].intGroup] = intNo;
-                    if (gPara基本[int件数].intGroup > mintGROUP_Max)
+                    mintGroup[gPara基本[intNo].intGroup] = intNo;
+                    if (gPara基本[intNo].intGroup > mintGROUP_Max)
                     {
-                        mintGROUP_Max = gPara基本[int件数].intGroup;
+                        mintGROUP_Max = gPara基本[intNo].intGroup;
                     }
                 }
             }
@@ -622,8 +621,7 @@ namespace Frm集計明細
                 gblnCancel = true;
                 gintRowCo = 0; // 処理件数ゼロとしておく
                 oraReader?.Close();
-                int件数 = -1;
-                return int件数;
+                return -1;
             }
 
             oraReader.Close();
@@ -649,7 +647,7 @@ namespace Frm集計明細
             mstrSQL_From += "    MAX(NVL(TA.TAN_DATE,0)) AS STDATE ";
             mstrSQL_From += " FROM ";
             mstrSQL_From += "    TENPO TN ";
-            mstrSQL_From += "    LEFT JOIN TANRI TA ON (TA.KAISYA=TN.KAISYA AND TA.CD=TN.CD AND TA.TAN_DATE < " + Conversions.ToString((object)gPara基本[1].lngFrom) + " AND TA.DELDATE=0) ";
+            mstrSQL_From += "    LEFT JOIN TANRI TA ON (TA.KAISYA=TN.KAISYA AND TA.CD=TN.CD AND TA.TAN_DATE < " + Conversions.ToString(gPara基本[1].lngFrom) + " AND TA.DELDATE=0) ";
             mstrSQL_From += " WHERE ";
             mstrSQL_From += "    NVL(TN.KAISYA, 0 ) = " + Conversions.ToString(gintIni会社);
             mstrSQL_From += " GROUP BY ";
@@ -813,7 +811,7 @@ namespace Frm集計明細
             mstrSQL_Item += "    MAX(NVL(TA.TAN_DATE,0)) AS STDATE ";
             mstrSQL_Item += " FROM ";
             mstrSQL_Item += "    TENPO TN ";
-            mstrSQL_Item += "    LEFT JOIN TANRI TA ON (TA.KAISYA=TN.KAISYA AND TA.CD=TN.CD AND TA.TAN_DATE < " + Conversions.ToString((object)gPara基本[1].lngFrom) + " AND TA.DELDATE=0) ";
+            mstrSQL_Item += "    LEFT JOIN TANRI TA ON (TA.KAISYA=TN.KAISYA AND TA.CD=TN.CD AND TA.TAN_DATE < " + Conversions.ToString(gPara基本[1].lngFrom) + " AND TA.DELDATE=0) ";
             mstrSQL_Item += " WHERE ";
             mstrSQL_Item += "    NVL(TN.KAISYA, 0 ) = " + Conversions.ToString(gintIni会社);
             mstrSQL_Item += " GROUP BY ";
@@ -831,14 +829,13 @@ namespace Frm集計明細
                 mstrSQL_Item += " AND A.MKUBN IN ( 0 , 2 ) \r\n";
             }
 
-            int int件数 = 1;
-            if (gPara基本[int件数].blnWhereFlag)
+            if (gPara基本[1].blnWhereFlag)
             {
-                mstrSQL_Item += " AND A.S_DATE < " + Conversions.ToString(gPara基本[int件数].lngFrom) + "\r\n";
+                mstrSQL_Item += " AND A.S_DATE < " + Conversions.ToString(gPara基本[1].lngFrom) + "\r\n";
             }
             else
             {
-                mstrSQL_Item += " AND A.S_DATE <= " + Conversions.ToString(gPara基本[int件数].lngFrom) + "\r\n";
+                mstrSQL_Item += " AND A.S_DATE <= " + Conversions.ToString(gPara基本[1].lngFrom) + "\r\n";
             }
 
             subSIDO_ITEM_TJ2(int取得);
@@ -958,8 +955,6 @@ namespace Frm集計明細
         private void subSIDO_ITEM_TJ1(int int取得)
         {
             int int累積;
-            string str部頭;
-            str部頭 = mstr取得[int取得];
             {
                 var withBlock = gPara明細;
                 for (int累積 = 1; int累積 <= 20; int累積++)

@@ -52,16 +52,7 @@ namespace Frm集計明細
 			this.subSIIRE_基本();
 			this.subSSIIRE_Item(int取得);
 			this.subSSIIRE_Where();
-			mFrm集計明細 mFrm集計明細 = this;
-			string[] array = new string[7];
-			array[0] = this.mstrSQL_Head;
-			array[1] = this.mstrSQL_Item;
-			array[2] = this.mstrSQL_From;
-			array[3] = this.mstrSQL_From5;
-			array[4] = this.mstrSQL_Where;
-			array[5] = this.mstrSQL_Where5;
-			array[6] = this.mstrSQL_Group;
-			mFrm集計明細.mstrSQL = string.Concat(array);
+			this.mstrSQL = this.mstrSQL_Head + this.mstrSQL_Item + this.mstrSQL_From + this.mstrSQL_From5 + this.mstrSQL_Where + this.mstrSQL_Where5 + this.mstrSQL_Group;
 		}
 		private void subSSIIRE_Item(int int取得)
 		{

@@ -86,9 +86,7 @@ public partial class mFrm集計明細 : Form
 
     private void subSSIIRE_HEAD_TJ()
     {
-        int intFrom = 0;
-        int intTo = this.mintGROUP_Max;
-        for (int i = intFrom; i <= intTo; i++)
+        for (int i = 0; i <= this.mintGROUP_Max; i++)
         {
             int intGroup = this.mintGroup[i];
             if (i == 0)
@@ -294,9 +292,7 @@ public partial class mFrm集計明細 : Form
 
     private void subSSIIRE_ITEM_TJ()
     {
-        int intFrom = 0;
-        int intTo = this.mintGROUP_Max;
-        for (int i = intFrom; i <= intTo; i++)
+        for (int i = 0; i <= this.mintGROUP_Max; i++)
         {
             switch (this.mintGroup[i])
             {
@@ -581,16 +577,7 @@ public partial class mFrm集計明細 : Form
             this.subURIAGE_基本();
             this.subSURIAGE_Item(int取得);
             this.subSURIAGE_Where();
-            this.mstrSQL = string.Concat(new string[]
-            {
-                this.mstrSQL_Head,
-                this.mstrSQL_Item,
-                this.mstrSQL_From,
-                this.mstrSQL_From5,
-                this.mstrSQL_Where,
-                this.mstrSQL_Where5,
-                this.mstrSQL_Group
-            });
+            this.mstrSQL = this.mstrSQL_Head + this.mstrSQL_Item + this.mstrSQL_From + this.mstrSQL_From5 + this.mstrSQL_Where + this.mstrSQL_Where5 + this.mstrSQL_Group;
         }
     }
 }

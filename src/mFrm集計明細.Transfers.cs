@@ -71,9 +71,8 @@ namespace Frm集計明細
 		{
 			int intGroup;
 			int intItem;
-			int intGroupMax = mintGROUP_Max;
 
-			for (intGroup = 0; intGroup <= intGroupMax; intGroup++)
+			for (intGroup = 0; intGroup <= mintGROUP_Max; intGroup++)
 			{
 				intItem = mintGroup[intGroup];
 				if (intGroup == 0)
