@@ -1116,7 +1116,7 @@ namespace Frm集計明細
 			
 			strT = mstr取得[int取得];
 			
-			for (intCnt = 1; intCnt <= 20; intCnt++)
+			for (intCnt = 1; intCnt <= C_明細; intCnt++)
 			{
 				
 				

@@ -238,7 +238,7 @@ namespace Frm集計明細 {
 
 			string strDATA = mstr取得[int取得];
 
-			for (intIndex = 1; intIndex <= 20; intIndex++) {
+			for (intIndex = 1; intIndex <= C_明細; intIndex++) {
 				if (gPara明細[intIndex].blnGetFlag) {
 					string strNAME = strDATA + mstr明細[intIndex];
 					switch (intIndex) {

@@ -65,7 +65,7 @@ namespace Frm集計明細
             str部頭 = mstr取得[int取得];
             {
                 var withBlock = gPara明細;
-                for (int累積 = 1; int累積 <= 20; int累積++)
+                for (int累積 = 1; int累積 <= C_明細; int累積++)
                 {
                     if (withBlock[int累積].blnGetFlag)
                     {
@@ -707,7 +707,7 @@ namespace Frm集計明細
             str部頭 = mstr取得[int取得];
             {
                 var withBlock = gPara明細;
-                for (int累積 = 1; int累積 <= 20; int累積++)
+                for (int累積 = 1; int累積 <= C_明細; int累積++)
                 {
                     if (withBlock[int累積].blnGetFlag)
                     {
@@ -870,7 +870,7 @@ namespace Frm集計明細
             str部頭 = mstr取得[int取得];
             {
                 var withBlock = gPara明細;
-                for (int累積 = 1; int累積 <= 20; int累積++)
+                for (int累積 = 1; int累積 <= C_明細; int累積++)
                 {
                     if (withBlock[int累積].blnGetFlag)
                     {
@@ -957,7 +957,7 @@ namespace Frm集計明細
             int int累積;
             {
                 var withBlock = gPara明細;
-                for (int累積 = 1; int累積 <= 20; int累積++)
+                for (int累積 = 1; int累積 <= C_明細; int累積++)
                 {
                     if (withBlock[int累積].blnGetFlag)
                     {

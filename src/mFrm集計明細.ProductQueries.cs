@@ -115,7 +115,7 @@ namespace Frm集計明細
                 }
                 intNo++;
             }
-            while (intNo <= 20);
+            while (intNo <= C_明細);
         }
 
         /// <summary>通常品のWHERE文を作成</summary>

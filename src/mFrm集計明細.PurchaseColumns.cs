@@ -389,7 +389,7 @@ namespace Frm集計明細
 				}
 				i += 1;
 			}
-			while (i <= 20);
+			while (i <= C_明細);
 		}
 		
 		

@@ -466,7 +466,7 @@ namespace Frm集計明細
 
             strItem = mstr取得[int取得];
 
-            for (i = 1; i <= 20; i++)
+            for (i = 1; i <= C_明細; i++)
             {
                 if (gPara明細[i].blnGetFlag == true)
                 {

@@ -287,7 +287,7 @@ public partial class mFrm集計明細 : Form
             }
             intItem++;
         }
-        while (intItem <= 20);
+        while (intItem <= C_明細);
     }
 
     private void subSSIIRE_ITEM_TJ()
@@ -503,7 +503,7 @@ public partial class mFrm集計明細 : Form
             }
             intItem++;
         }
-        while (intItem <= 20);
+        while (intItem <= C_明細);
     }
 
     private void subSSIIRE_ITEM_TJ2(int int取得)

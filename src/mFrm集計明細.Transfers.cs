@@ -60,7 +60,7 @@ namespace Frm集計明細
 				}
 				intLoopCnt = intLoopCnt + 1;
 
-			} while (!(intLoopCnt > 20));
+			} while (!(intLoopCnt > C_明細));
 			//-----------------------------------------------------------
 		}
 
